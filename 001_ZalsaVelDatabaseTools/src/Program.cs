@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Data.SqlClient;
 using System.IO;
+using System.Text.RegularExpressions;
 using ZalsaVel.DatabaseTools.Properties;
 
 namespace ZalsaVel.DatabaseTools
@@ -139,7 +140,7 @@ namespace ZalsaVel.DatabaseTools
 
 		private static void DropDB (string instanceName, string database, bool dropwithDB)
 		{
-			string lastStep = "CreateDB";
+			string lastStep = "DropDB";
 			try
 			{
 				if (!dropwithDB)
@@ -214,7 +215,7 @@ namespace ZalsaVel.DatabaseTools
 						}
 						else
 						{
-							Console.WriteLine ("Count not find the script '{0}'", script);
+							Console.WriteLine ("Could not find the script '{0}'", script);
 						}
 					}
 				}
@@ -227,10 +228,11 @@ namespace ZalsaVel.DatabaseTools
 
 		private static void RunScript (SqlConnection conn, string currentScriptText)
 		{
-			// Splits only on "GO" that follows a CRLF, so a script saved with LF-only line endings
-			// runs as one batch and its GO lines reach the server. Empty pieces are dropped, so a
-			// template ending in "\r\nGO" sends no blank batch.
-			string[] statements = currentScriptText.Split (new string[]{"\r\nGO"}, StringSplitOptions.RemoveEmptyEntries);
+			// Splits on lines that hold only GO, whatever the line ending, so a line starting with
+			// GOTO stays in its batch. Blank pieces are dropped, so a template ending in a GO line
+			// sends no blank batch.
+			string[] statements = Regex.Split (currentScriptText, @"^[ \t]*GO[ \t]*\r?$", RegexOptions.Multiline)
+										.Where (s => s.Trim().Length > 0).ToArray();
 			
 			foreach(string sql in statements)
 			{
