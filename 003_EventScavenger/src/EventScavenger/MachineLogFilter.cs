@@ -341,11 +341,12 @@ namespace EventScavenger
             // Setting this fires CheckedChanged when the saved value is true, which saves and
             // reloads. sqlEventSource must already be set, which Show ensures.
             this.chkViewDisabled.Checked = Settings.Default.ViewDisabledLogs;
-            // The thread only defers the work. Invoke runs the load on the UI thread after Load
-            // returns, so the placeholder can paint first.
+            // The thread only defers the work. BeginInvoke posts the load to the UI thread, where
+            // it runs once the form is shown, so the placeholder can paint first. (Invoke ran it on
+            // the thread itself under Mono, whose InvokeRequired is false before the form shows.)
             new System.Threading.Thread(delegate ()
             {
-                this.Invoke((MethodInvoker)delegate ()
+                this.BeginInvoke((MethodInvoker)delegate ()
                 {
                     ShowLoadingMessage();
                     System.Threading.Thread.Sleep(500);

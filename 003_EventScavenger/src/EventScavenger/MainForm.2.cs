@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-using BinaryComponents.SuperList;
 using EventReader.Controls;
 using EventReader.Forms;
 

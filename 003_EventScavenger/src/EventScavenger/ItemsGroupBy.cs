@@ -1,0 +1,16 @@
+namespace EventScavenger
+{
+    public enum ItemsGroupBy
+    {
+        None,
+        Machine,
+        Log,
+        Type,
+        Source,
+        EventID,
+        Day,
+        Hour,
+        Month,
+        Summary
+    }
+}
