@@ -238,9 +238,28 @@ namespace EventScavenger.Tests
                 seen.AddRange(Ui.Run(() => Click(form, "toolStripButtonHighLightSources"),
                     Ui.Fill(f => { CheckedListBox sources = Ui.All<CheckedListBox>(f).First(); sources.SetItemChecked(sources.Items.IndexOf("Updater"), true); }, "OK")));
                 Assert.Equal("-,-,Y,Y,-,-", colored());
+                // The dialog lists a disabled log (greyed) only while View disabled is ticked, and
+                // Reload lists a log added meanwhile.
+                string addLog = "INSERT INTO machine_logs (machine, log_name, collector_id, last_poll_time, poll_frequency, max_entry_count, enabled, db_import_enabled) VALUES ";
+                db.Scalar(addLog + "('HOST3', 'Setup', 1, now(), 15, 1000, false, false)");
+                var listed = new System.Collections.Generic.List<string>();
                 seen.AddRange(Ui.Run(() => Click(form, "toolStripButtonHighLightMachineLogs"),
-                    Ui.When(f => Ui.All<ListView>(f).First().Items.Count == 3, Ui.Fill(f => Ui.All<ListView>(f).First()
-                        .Items.Cast<ListViewItem>().First(i => i.Text == "HOST1\\Application").Checked = true, "OK"))));
+                    Ui.When(f => Ui.All<ListView>(f).First().Items.Count == 3, Ui.Fill(f =>
+                    {
+                        ListView logs = Ui.All<ListView>(f).First();
+                        Action list = () => listed.Add(string.Join(",", logs.Items.Cast<ListViewItem>()
+                            .Select(i => i.Text + (i.ForeColor == Color.Gray ? " (grey)" : ""))));
+                        Ui.All<CheckBox>(f).First().Checked = true;
+                        list();
+                        Ui.All<CheckBox>(f).First().Checked = false;
+                        list();
+                        db.Scalar(addLog + "('HOST4', 'Security', 1, now(), 15, 1000, true, false)");
+                        Ui.Click("Reload")(f);
+                        list();
+                        logs.Items.Cast<ListViewItem>().First(i => i.Text == "HOST1\\Application").Checked = true;
+                    }, "OK"))));
+                Assert.Equal(new[] { "All,HOST1\\Application,HOST2\\System,HOST3\\Setup (grey)", "All,HOST1\\Application,HOST2\\System",
+                    "All,HOST1\\Application,HOST2\\System,HOST4\\Security" }, listed);
                 Assert.Equal("-,-,Y,Y,Y,Y", colored());
                 Assert.Equal(new[] { "Event ID filter", "Event source filter", "Machine-Log filter" }, seen);
             }

@@ -53,7 +53,7 @@ namespace EventScavenger
         public bool ViewAllEventIDs { get; set; } = true;
         #endregion
 
-        #region Filter choices, read by each GetEventEntries
+        #region Filter choices, read by each GetEventEntries (and GetMachineLogList)
         public List<MachineLogEntry> AvailableMachineLog { get; private set; } = new List<MachineLogEntry>();
         public List<string> AvailableSources { get; private set; } = new List<string>();
         public List<int> AvailableEventIDs { get; private set; } = new List<int>();
@@ -125,7 +125,7 @@ namespace EventScavenger
             }, this.FromDate, this.UntilDate, this.EventLogEntryType.ToString(), this.MessageFilter,
                 machineLogs.ToArray(), this.SourceFilters.ToArray(), this.EventIdsVisible.ToArray(), this.MaxCount);
 
-            this.AvailableMachineLog = this.GetMachineLogList(this.ViewDisabledMachineLogs);
+            this.GetMachineLogList(this.ViewDisabledMachineLogs);
             this.AvailableSources = this.Query("SELECT DISTINCT source_name FROM event_entries ORDER BY 1", r => r.GetString(0));
             this.AvailableEventIDs = this.Query("SELECT DISTINCT event_id FROM event_entries ORDER BY 1", r => r.GetInt32(0));
             return entries;
@@ -133,11 +133,12 @@ namespace EventScavenger
 
         #region Machine logs
         /// <summary>
-        /// Disabled logs (neither polled nor imported) are left out unless viewDisabled.
+        /// Disabled logs (neither polled nor imported) are left out unless viewDisabled. The list
+        /// is kept as AvailableMachineLog, which MachineLogFilter reads after asking for it.
         /// </summary>
         public List<MachineLogEntry> GetMachineLogList(bool viewDisabled)
         {
-            return this.Query(MachineLogSelect + (viewDisabled ? "" : " WHERE m.enabled OR m.db_import_enabled") +
+            return this.AvailableMachineLog = this.Query(MachineLogSelect + (viewDisabled ? "" : " WHERE m.enabled OR m.db_import_enabled") +
                 " ORDER BY m.machine, m.log_name", ReadMachineLog);
         }
 
