@@ -193,11 +193,13 @@ namespace ZalsaVel.DatabaseTools
 						.Replace ("%DBNAME%", database)
 						.Replace ("%DBPATH%", databasePath)
 						;
-					RunScript (conn, text);
+					// If creation failed (the database already exists, say), no script runs.
+					if (!RunScript (conn, text))
+						return;
 				}
 							
 				// Scripts run on a second connection whose catalog is the new database, so they
-				// need no USE statement; if creation failed, Open throws here and no script runs.
+				// need no USE statement.
 				connStrBldr.InitialCatalog = database;
 				using (SqlConnection conn = new SqlConnection(connStrBldr.ConnectionString))
 				{
@@ -226,8 +228,9 @@ namespace ZalsaVel.DatabaseTools
 			}	
 		}
 
-		private static void RunScript (SqlConnection conn, string currentScriptText)
+		private static bool RunScript (SqlConnection conn, string currentScriptText)
 		{
+			bool succeeded = true;
 			// Splits on lines that hold only GO, whatever the line ending, so a line starting with
 			// GOTO stays in its batch. Blank pieces are dropped, so a template ending in a GO line
 			// sends no blank batch.
@@ -246,8 +249,10 @@ namespace ZalsaVel.DatabaseTools
 				catch(Exception ex)
 				{
 					Console.WriteLine ("Error running script: {0}\r\n{1}", sql, ex.ToString());
+					succeeded = false;
 				}
 			}
+			return succeeded;
 		}
 	}
 }

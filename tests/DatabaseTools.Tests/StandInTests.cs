@@ -40,7 +40,7 @@ namespace DatabaseTools.Tests
 		}
 
 		[Fact]
-		public async Task DropAnsweredNoKeepsDatabaseAndCreationReportsServerError ()
+		public async Task DropAnsweredNoKeepsDatabaseAndCreationReportsServerErrorAndRunsNoScript ()
 		{
 			string dir = Directory.CreateTempSubdirectory ("standin").FullName;
 			string db = NewName ();
@@ -64,7 +64,8 @@ namespace DatabaseTools.Tests
 				Assert.Contains ("Database '" + db + "' already exists.", output);
 				Assert.EndsWith ("Done", output.TrimEnd ());
 			}
-			Assert.Equal (new[] { "CREATE TABLE A (x int)", "CREATE TABLE A (x int)" }, Batches (db));
+			// Creation failed, so the script did not run again on the existing database.
+			Assert.Equal (new[] { "CREATE TABLE A (x int)" }, Batches (db));
 		}
 
 		[Fact]
