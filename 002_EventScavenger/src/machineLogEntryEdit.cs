@@ -53,13 +53,14 @@ namespace EventScavenger
             // stored back as 14:37:00.
             txtLastPollTime.Text = entry.LastPollTime.ToString("yyyy-MM-dd HH:mm");
 
-            // A non-empty machine marks an existing entry. Its name is locked, and Delete and
-            // Clear become available.
+            // A non-empty machine marks an existing entry. Its machine and log names are locked
+            // (Enter in the machine box loads no logs either), and Delete and Clear become available.
             if (entry.Machine.Length > 0)
             {
                 txtMachine.ReadOnly = true;
-                cboLog.Enabled = true;
+                cboLog.Enabled = false;
                 cmdLoadLogs.Visible = false;
+                cmdLoadLogs.Enabled = false;
                 cmdDelete.Visible = true;
                 cmdClear.Visible = true;
             }
