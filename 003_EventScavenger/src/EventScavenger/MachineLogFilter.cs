@@ -171,6 +171,7 @@ namespace EventScavenger
             this.Text = "Machine-Log filter";
             base.Load += new EventHandler(this.MachineLogFilter_Load);
             base.FormClosing += new FormClosingEventHandler(this.MachineLogFilter_FormClosing);
+            base.KeyPreview = true;
             base.KeyDown += new KeyEventHandler(this.MachineLogFilter_KeyDown);
             this.panel1.ResumeLayout(false);
             this.panel1.PerformLayout();
