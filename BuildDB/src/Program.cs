@@ -138,18 +138,18 @@ namespace ZalsaVel.DatabaseTools
 			Console.WriteLine ("     -dropoverride : drop database first without prompting");
 		}
 
-		private static void DropDB (string instanceName, string database, bool dropwithDB)
+		private static void DropDB (string instanceName, string database, bool dropoverride)
 		{
 			string lastStep = "DropDB";
 			try
 			{
-				if (!dropwithDB)
+				if (!dropoverride)
 				{
 					Console.WriteLine ("Are you sure you want to drop the existing database? (Y/N)\r\nMake sure you have a WORKING BACKUP of the database if you want to recover it!");
 				}
 				// With -dropoverride the key is never read; otherwise any key other than Y skips
 				// the drop and creation still goes ahead.
-				if (dropwithDB || Console.ReadKey().Key == ConsoleKey.Y)
+				if (dropoverride || Console.ReadKey().Key == ConsoleKey.Y)
 				{
 					Console.WriteLine ("");
 					

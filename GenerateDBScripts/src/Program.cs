@@ -77,20 +77,20 @@ namespace ZalsaVel.DatabaseTools
 
 				// Indexes, foreign keys and default constraints are listed as separate URNs next
 				// to each table, so they are scripted even though WithDependencies is off.
-				List<Urn> uns = new List<Urn>();
+				List<Urn> urns = new List<Urn>();
 				foreach (Table tb in db.Tables)
 				{
 					if (!tb.IsSystemObject)
 					{
-						uns.Add(tb.Urn);
-						foreach (Index idx in tb.Indexes)	uns.Add(idx.Urn);
-						foreach (ForeignKey fk in tb.ForeignKeys) uns.Add(fk.Urn);
-						foreach (Column col in tb.Columns) if (col.DefaultConstraint!=null) uns.Add(col.DefaultConstraint.Urn);
+						urns.Add(tb.Urn);
+						foreach (Index idx in tb.Indexes)	urns.Add(idx.Urn);
+						foreach (ForeignKey fk in tb.ForeignKeys) urns.Add(fk.Urn);
+						foreach (Column col in tb.Columns) if (col.DefaultConstraint!=null) urns.Add(col.DefaultConstraint.Urn);
 					}
 				}
 
 
-				scrp.Script(uns.ToArray());
+				scrp.Script(urns.ToArray());
 
 				Console.Write(" done");
 
@@ -129,21 +129,21 @@ namespace ZalsaVel.DatabaseTools
 				scrp.Options.WithDependencies = false;
 
 
-				List<Urn> uns = new List<Urn>();
+				List<Urn> urns = new List<Urn>();
 				foreach (View vw in db.Views)
 				{
-					if (!vw.IsSystemObject) uns.Add(vw.Urn);
+					if (!vw.IsSystemObject) urns.Add(vw.Urn);
 				}
 
 				// This first pass writes only drop statements guarded by existence checks, and it
 				// creates or overwrites the file.
-				scrp.Script(uns.ToArray());
+				scrp.Script(urns.ToArray());
 				// The second pass appends the create statements with permissions after the drops,
 				// so the script can be rerun against a database that already has these views.
 				scrp.Options.AppendToFile = true;
 				scrp.Options.ScriptDrops = false;
 				scrp.Options.Permissions = true;
-				scrp.Script(uns.ToArray());
+				scrp.Script(urns.ToArray());
 
 				Console.Write(" done");
 
@@ -180,23 +180,23 @@ namespace ZalsaVel.DatabaseTools
 				scrp.Options.IncludeIfNotExists= true;
 				scrp.Options.WithDependencies = false;
 
-				List<Urn> uns = new List<Urn>();
+				List<Urn> urns = new List<Urn>();
 				foreach (StoredProcedure sp in db.StoredProcedures)
 				{
-					if (!sp.IsSystemObject) uns.Add(sp.Urn);
+					if (!sp.IsSystemObject) urns.Add(sp.Urn);
 				}
 				foreach (UserDefinedFunction udf in db.UserDefinedFunctions)
 				{
-					if (!udf.IsSystemObject) uns.Add(udf.Urn);
+					if (!udf.IsSystemObject) urns.Add(udf.Urn);
 				}
 
 				// Procedures and functions share one file and use the same two-pass pattern as
 				// views: drops first, then creates with permissions appended.
-				scrp.Script(uns.ToArray());
+				scrp.Script(urns.ToArray());
 				scrp.Options.AppendToFile = true;
 				scrp.Options.ScriptDrops = false;
 				scrp.Options.Permissions = true;
-				scrp.Script(uns.ToArray());
+				scrp.Script(urns.ToArray());
 
 				Console.Write(" done");
 
@@ -228,20 +228,20 @@ namespace ZalsaVel.DatabaseTools
 				scrp.Options.IncludeDatabaseRoleMemberships = true;
 				scrp.Options.ScriptDrops = false;
 
-				List<Urn> uns = new List<Urn>();
+				List<Urn> urns = new List<Urn>();
 				foreach (DatabaseRole role in db.Roles)
 				{
 					// Fixed roles are skipped because they exist in every database; application
 					// roles have no such flag and are all included.
-					if (!role.IsFixedRole ) uns.Add(role.Urn);
+					if (!role.IsFixedRole ) urns.Add(role.Urn);
 				}
 
 				foreach (ApplicationRole role in db.ApplicationRoles)
 				{
-					uns.Add(role.Urn);
+					urns.Add(role.Urn);
 				}
 
-					scrp.Script(uns.ToArray());
+					scrp.Script(urns.ToArray());
 
 				Console.Write(" done");
 
