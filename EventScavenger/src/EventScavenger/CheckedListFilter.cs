@@ -41,15 +41,15 @@ namespace EventScavenger
             this.lstItems.Dock = DockStyle.Fill;
             this.lstItems.Name = "lstItems";
             this.lstItems.ItemCheck += new ItemCheckEventHandler(this.lstItems_ItemCheck);
-            this.cmdOK.Location = new Point(width - 0xa8, 6);
+            this.cmdOK.Location = new Point(width - 168, 6);
             this.cmdOK.Name = "cmdOK";
-            this.cmdOK.Size = new Size(0x4b, 0x17);
+            this.cmdOK.Size = new Size(75, 23);
             this.cmdOK.Text = "OK";
             this.cmdOK.Click += new EventHandler(this.cmdOK_Click);
             this.cmdCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.cmdCancel.Location = new Point(width - 0x57, 6);
+            this.cmdCancel.Location = new Point(width - 87, 6);
             this.cmdCancel.Name = "cmdCancel";
-            this.cmdCancel.Size = new Size(0x4b, 0x17);
+            this.cmdCancel.Size = new Size(75, 23);
             this.cmdCancel.Text = "Cancel";
             this.panel1.Controls.Add(this.cmdOK);
             this.panel1.Controls.Add(this.cmdCancel);
@@ -57,7 +57,7 @@ namespace EventScavenger
             this.panel1.Size = new Size(width, 40);
             base.AcceptButton = this.cmdOK;
             base.CancelButton = this.cmdCancel;
-            base.ClientSize = new Size(width, 0x13e);
+            base.ClientSize = new Size(width, 318);
             base.Controls.Add(this.lstItems);
             base.Controls.Add(this.panel1);
             base.StartPosition = FormStartPosition.CenterScreen;

@@ -10,7 +10,7 @@ namespace EventScavenger
     public class EventIDFilter : CheckedListFilter
     {
         public EventIDFilter()
-            : base("EventIDFilter", "Event ID filter", 0xe3)
+            : base("EventIDFilter", "Event ID filter", 227)
         {
         }
 

@@ -10,7 +10,7 @@ namespace EventScavenger
     public class EventSourceFilter : CheckedListFilter
     {
         public EventSourceFilter()
-            : base("EventSourceFilter", "Event source filter", 0x12c)
+            : base("EventSourceFilter", "Event source filter", 300)
         {
         }
 
