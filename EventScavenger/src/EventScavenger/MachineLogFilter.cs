@@ -257,7 +257,7 @@ namespace EventScavenger
 
         private void lvwEventMachineLogs_ItemChecked(object sender, ItemCheckedEventArgs e)
         {
-            int num = 0;
+            int checkedCount = 0;
             // Checks set by this handler or by LoadListView re-raise ItemChecked. The flag stops
             // that recursion and also skips the OK-button update.
             if (!this.selfChecking)
@@ -281,28 +281,28 @@ namespace EventScavenger
                 }
                 else
                 {
-                    bool flag = true;
-                    foreach (ListViewItem item2 in this.lvwEventMachineLogs.Items)
+                    bool allChecked = true;
+                    foreach (ListViewItem item in this.lvwEventMachineLogs.Items)
                     {
-                        if ((item2.Text != "All") && !item2.Checked)
+                        if ((item.Text != "All") && !item.Checked)
                         {
-                            flag = false;
+                            allChecked = false;
                         }
                     }
                     // "All" stays checked only while every other row is checked.
-                    this.lvwEventMachineLogs.Items[0].Checked = flag;
+                    this.lvwEventMachineLogs.Items[0].Checked = allChecked;
                 }
                 this.selfChecking = false;
-                foreach (ListViewItem item3 in this.lvwEventMachineLogs.Items)
+                foreach (ListViewItem item in this.lvwEventMachineLogs.Items)
                 {
-                    if (item3.Checked)
+                    if (item.Checked)
                     {
-                        num++;
+                        checkedCount++;
                     }
                 }
                 // The count includes the "All" row. OK is disabled when nothing is checked, unless
                 // AllowNone is set.
-                this.cmdOK.Enabled = this.allowNone || (num > 0);
+                this.cmdOK.Enabled = this.allowNone || (checkedCount > 0);
             }
         }
 

@@ -314,7 +314,7 @@ namespace EventScavenger
 
                             itemPercentage = ((100.0d * itemCount) / pieTotal);
                             // Every slice gets a zero offset, so none is pulled out of the pie.
-                            pieOffsets.Add((float)(0));
+                            pieOffsets.Add(0f);
 
                             graphItem = string.Format("{0} ({1}%)", entry.Key.ToString(), itemPercentage.ToString("0.0"));
 
@@ -335,7 +335,7 @@ namespace EventScavenger
                         pieValues.Add((decimal)(pieRest));
 
                         itemPercentage = ((100.0d * pieRest) / pieTotal);
-                        pieOffsets.Add((float)(0));
+                        pieOffsets.Add(0f);
 
                         graphItem = string.Format("Other ({0}%)", itemPercentage.ToString("0.0"));
 

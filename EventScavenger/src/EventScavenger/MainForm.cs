@@ -18,7 +18,6 @@ namespace EventScavenger
     {
         private bool ApplyFilters()
         {
-            bool OK = true;
             // Any value other than "All" must be numeric, or int.Parse throws.
             if (cboMaxEntriesFilter.Text != "All")
                 sqlEventSource.MaxCount = int.Parse(cboMaxEntriesFilter.Text);
@@ -43,7 +42,7 @@ namespace EventScavenger
             sqlEventSource.EventLogEntryType = (EventLogEntryTypes)cboTypeFilter.SelectedIndex;
             sqlEventSource.MessageFilter = txtTextSearch.Text;
             sqlEventSource.ViewDisabledMachineLogs = EventScavenger.Properties.Settings.Default.ViewDisabledLogs;
-            return OK;
+            return true;
         }
 
         private void ApplyHighLights()
@@ -148,7 +147,7 @@ namespace EventScavenger
         {
             for (int index = 0; index < lvwEvents.Items.Count; index++)
             {
-                if (displayItem.Equals((EventEntry)lvwEvents.Items[index].Tag))
+                if (displayItem.Equals(lvwEvents.Items[index].Tag))
                 {
                     // Any existing selection is cleared so that only the navigated entry stays
                     // selected.
@@ -167,7 +166,7 @@ namespace EventScavenger
         {
             // The summary label text is saved here and written back at the end, so it reads the
             // same after the details are rebuilt as before.
-            string buf = this.lblDetailSummary.Text;
+            string summaryText = this.lblDetailSummary.Text;
             RTFBuilder rb = new RTFBuilder();
             // The wait cursor is only shown for selections larger than MAXPREVIEWDISPLAYCOUNT. It
             // is reset to the default near the end of the method.
@@ -175,7 +174,7 @@ namespace EventScavenger
                 Cursor.Current = Cursors.WaitCursor;
             // Only the first maxSelection selected items are rendered. Passing int.MaxValue
             // renders every selected item.
-            foreach (ListViewItem item in this.lvwEvents.SelectedItems.Cast<ListViewItem>().Select(l => l).Take(maxSelection))
+            foreach (ListViewItem item in this.lvwEvents.SelectedItems.Cast<ListViewItem>().Take(maxSelection))
             {
                 EventEntry eventEntry = (EventEntry)item.Tag;
                 rb.FontStyle(FontStyle.Bold).Append("Date time: ").AppendLine(eventEntry.TimeGenerated.ToShortDateString()
@@ -214,7 +213,7 @@ namespace EventScavenger
             this.rtxtEntryDetail.SelectionLength = 0;
             this.rtxtEntryDetail.ScrollToCaret();
             Cursor.Current = Cursors.Default;
-            this.lblDetailSummary.Text = buf;
+            this.lblDetailSummary.Text = summaryText;
 
         }
 
@@ -295,15 +294,6 @@ namespace EventScavenger
         {
             try
             {
-                // Index 0 is the "No filter" entry, so only an index above 0 is a real view.
-                if (cboViews.SelectedIndex > 0)
-                {
-                    EventLogView currenView = (EventLogView)cboViews.SelectedItem;
-                }
-                else
-                {
-                    EventLogView currenView = new EventLogView();
-                }
                 // The previous session's view is kept in the user's Personal folder and listed
                 // under the name "Previous Session".
                 initialViewOnStartUp = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "DefaultInitialView.elvw");
@@ -594,17 +584,17 @@ namespace EventScavenger
                         buffer.Append(eventEntry.TimeGenerated.ToString("yyyy-MM-dd HH:mm:ss") + ",");
                         buffer.Append(eventEntry.SourceName + ",");
                         buffer.Append(eventEntry.EventID.ToString() + ",");
-                        string x1 = eventEntry.Message;
+                        string message = eventEntry.Message;
                         // The message field is not quoted, so its commas become underscores to
                         // keep the column count fixed. For example, "a,b" is written as "a_b".
-                        x1 = x1.Replace(',', '_');
+                        message = message.Replace(',', '_');
                         // "\r\n" is replaced before the lone "\r" and "\n" so that a Windows line
                         // break becomes one "->" and not two. For example, "x\r\ny" is written as
                         // "x->y".
-                        x1 = x1.Replace("\r\n", "->");
-                        x1 = x1.Replace("\r", "->");
-                        x1 = x1.Replace("\n", "->");
-                        buffer.Append(x1);
+                        message = message.Replace("\r\n", "->");
+                        message = message.Replace("\r", "->");
+                        message = message.Replace("\n", "->");
+                        buffer.Append(message);
                         buffer.AppendLine();
                         filledBufferCount++;
                         // Rows are flushed to disk every MAXPREVIEWDISPLAYCOUNT entries, so the
@@ -636,20 +626,20 @@ namespace EventScavenger
                 // selected. For example, with item 5 of 10 selected, it checks 6 to 9 first.
                 for (int i = startSearchIndex + 1; i < lvwEvents.Items.Count; i++)
                 {
-                    string x11 = "";
+                    string itemText = "";
                     // By default only column 7 is searched. In full text mode, the whole message
                     // of the EventEntry in Tag is searched instead.
                     if (!fullTextSearch)
-                        x11 = lvwEvents.Items[i].SubItems[7].Text.ToUpper();
+                        itemText = lvwEvents.Items[i].SubItems[7].Text.ToUpper();
                     else
                         if (lvwEvents.Items[i].Tag is EventEntry)
                         {
-                            EventEntry evlv = (EventEntry)lvwEvents.Items[i].Tag;
-                            x11 = evlv.Message.ToUpper();
+                            EventEntry eventEntry = (EventEntry)lvwEvents.Items[i].Tag;
+                            itemText = eventEntry.Message.ToUpper();
                         }
 
                     // Both sides are upper-cased so the match ignores case.
-                    if (x11.Contains(textToSearch.ToUpper()))
+                    if (itemText.Contains(textToSearch.ToUpper()))
                     {
                         lvwEvents.SelectedItems.Clear();
                         lvwEvents.Items[i].Selected = true;
@@ -664,17 +654,17 @@ namespace EventScavenger
                 {
                     for (int i = 0; i < startSearchIndex; i++)
                     {
-                        string x1 = "";
+                        string itemText = "";
                         if (!fullTextSearch)
-                            x1 = lvwEvents.Items[i].SubItems[7].Text.ToUpper();
+                            itemText = lvwEvents.Items[i].SubItems[7].Text.ToUpper();
                         else
                             if (lvwEvents.Items[i].Tag is EventEntry)
                             {
-                                EventEntry evlv = (EventEntry)lvwEvents.Items[i].Tag;
-                                x1 = evlv.Message.ToUpper();
+                                EventEntry eventEntry = (EventEntry)lvwEvents.Items[i].Tag;
+                                itemText = eventEntry.Message.ToUpper();
                             }
 
-                        if (x1.Contains(textToSearch.ToUpper()))
+                        if (itemText.Contains(textToSearch.ToUpper()))
                         {
                             lvwEvents.SelectedItems.Clear();
                             lvwEvents.Items[i].Selected = true;

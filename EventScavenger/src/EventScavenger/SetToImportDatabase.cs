@@ -49,11 +49,11 @@ namespace EventScavenger
         {
             try
             {
-                List<Tuple<string, string>> staryImports = EventScavengerDAL.GetExistingDBImportNames();
+                List<Tuple<string, string>> existingImports = EventScavengerDAL.GetExistingDBImportNames();
 
                 cboServer.Items.Clear();
                 cboDatabase.Items.Clear();
-                foreach (Tuple<string, string> import in staryImports)
+                foreach (Tuple<string, string> import in existingImports)
                 {
                     // Blank names are skipped and each name is listed once. Servers and databases
                     // are listed separately, so a pick need not match an earlier pair.

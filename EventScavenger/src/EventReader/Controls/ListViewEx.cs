@@ -126,25 +126,25 @@ namespace EventReader.Controls
             int? groupID = ListViewEx.GetGroupID(lstvwgrp);
             int grpIndex = lstvwgrp.ListView.Groups.IndexOf(lstvwgrp);
 
-            LVGROUP lmt = new LVGROUP();
+            LVGROUP groupInfo = new LVGROUP();
             // CbSize must hold the structure size before sending, because the native control uses
             // it to read the structure.
-            lmt.CbSize = Marshal.SizeOf(lmt);
-            lmt.State = state;
-            // Mask names only State, so the other fields of lmt are not applied.
-            lmt.Mask = ListViewGroupMask.State;
+            groupInfo.CbSize = Marshal.SizeOf(groupInfo);
+            groupInfo.State = state;
+            // Mask names only State, so the other fields of groupInfo are not applied.
+            groupInfo.Mask = ListViewGroupMask.State;
 
             if (groupID != null)
             {
-                lmt.IGroupId = (int)groupID;
-                SendMessage(lstvwgrp.ListView.Handle, ListViewEx.LVM_SETGROUPINFO, (int)groupID, ref lmt);
-                SendMessage(lstvwgrp.ListView.Handle, ListViewEx.LVM_SETGROUPINFO, (int)groupID, ref lmt);
+                groupInfo.IGroupId = (int)groupID;
+                SendMessage(lstvwgrp.ListView.Handle, ListViewEx.LVM_SETGROUPINFO, (int)groupID, ref groupInfo);
+                SendMessage(lstvwgrp.ListView.Handle, ListViewEx.LVM_SETGROUPINFO, (int)groupID, ref groupInfo);
             }
             else
             {
-                lmt.IGroupId = grpIndex;
-                SendMessage(lstvwgrp.ListView.Handle, ListViewEx.LVM_SETGROUPINFO, grpIndex, ref lmt);
-                SendMessage(lstvwgrp.ListView.Handle, ListViewEx.LVM_SETGROUPINFO, grpIndex, ref lmt);
+                groupInfo.IGroupId = grpIndex;
+                SendMessage(lstvwgrp.ListView.Handle, ListViewEx.LVM_SETGROUPINFO, grpIndex, ref groupInfo);
+                SendMessage(lstvwgrp.ListView.Handle, ListViewEx.LVM_SETGROUPINFO, grpIndex, ref groupInfo);
             }
 
             // Refresh repaints so the new state shows at once. The footer setter does not refresh.
@@ -179,21 +179,21 @@ namespace EventReader.Controls
             int? groupID = ListViewEx.GetGroupID(lstvwgrp);
             int grpIndex = lstvwgrp.ListView.Groups.IndexOf(lstvwgrp);
 
-            LVGROUP lmt = new LVGROUP();
-            lmt.CbSize = Marshal.SizeOf(lmt);
-            lmt.PszFooter = footer;
+            LVGROUP groupInfo = new LVGROUP();
+            groupInfo.CbSize = Marshal.SizeOf(groupInfo);
+            groupInfo.PszFooter = footer;
             // Mask limits the update to the footer text.
-            lmt.Mask = ListViewGroupMask.Footer;
+            groupInfo.Mask = ListViewGroupMask.Footer;
 
             if (groupID != null)
             {
-                lmt.IGroupId = (int)groupID;
-                SendMessage(lstvwgrp.ListView.Handle, ListViewEx.LVM_SETGROUPINFO, (int)groupID, ref lmt);
+                groupInfo.IGroupId = (int)groupID;
+                SendMessage(lstvwgrp.ListView.Handle, ListViewEx.LVM_SETGROUPINFO, (int)groupID, ref groupInfo);
             }
             else
             {
-                lmt.IGroupId = grpIndex;
-                SendMessage(lstvwgrp.ListView.Handle, ListViewEx.LVM_SETGROUPINFO, grpIndex, ref lmt);
+                groupInfo.IGroupId = grpIndex;
+                SendMessage(lstvwgrp.ListView.Handle, ListViewEx.LVM_SETGROUPINFO, grpIndex, ref groupInfo);
             }
         }
 
@@ -398,7 +398,7 @@ namespace EventReader.Controls
             groupValues.Sort();
             if (sortOrder == SortOrder.Ascending)
             {
-                foreach (string s in from n in groupValues.Cast<String>()
+                foreach (string s in from n in groupValues
                                      orderby n ascending
                                      select n)
                 {
@@ -407,7 +407,7 @@ namespace EventReader.Controls
             }
             else
             {
-                foreach (string s in from n in groupValues.Cast<String>()
+                foreach (string s in from n in groupValues
                                      orderby n descending
                                      select n)
                 {

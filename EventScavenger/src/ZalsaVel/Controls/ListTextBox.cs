@@ -92,7 +92,7 @@ namespace ZalsaVel.Controls
                     string[] items = inputString.Split(new char[] { ',', ';' });
 
                     //remove empty items
-                    List<string> extraItems = (from s in items
+                    List<string> nonEmptyItems = (from s in items
                                                where s.Trim().Length > 0
                                                select s).ToList();
 
@@ -100,14 +100,14 @@ namespace ZalsaVel.Controls
                     List<string> sets = new List<string>();
                     // Entries for which the formatter returns an empty string are kept in the
                     // output without brackets and are not counted.
-                    foreach (string s in extraItems)
+                    foreach (string s in nonEmptyItems)
                     {
-                        string i = s.Trim(new char[] { ' ' });
+                        string item = s.Trim(new char[] { ' ' });
                         string formattedString = "";
-                        if (i.Length > 0)
+                        if (item.Length > 0)
                         {
                             //format the item using the supplied delegate
-                            formattedString = customFormat(i.Trim(new char[] { '[', ']' }));
+                            formattedString = customFormat(item.Trim(new char[] { '[', ']' }));
                         }
                         //for all validation processing, wrap string in [] to delimit the entry               
                         //if there is a user format string, enclose it in []
@@ -118,7 +118,7 @@ namespace ZalsaVel.Controls
                         }
                         else
                         {
-                            sets.Add(i.Trim(new char[] { '[', ']' }));
+                            sets.Add(item.Trim(new char[] { '[', ']' }));
                         }
                     }
 
@@ -207,10 +207,9 @@ namespace ZalsaVel.Controls
         {
             if (e.KeyCode == Keys.Return)
             {
-                bool wasAtEnd = false;
                 // Replacing Text moves the caret, so the caret is put back at the end only if it
                 // was there before formatting.
-                wasAtEnd = (this.Text.Length == this.SelectionStart);
+                bool wasAtEnd = (this.Text.Length == this.SelectionStart);
 
                 DoValidation();
 
@@ -239,7 +238,7 @@ namespace ZalsaVel.Controls
                 this.Text = FormatInput(this.Text, this.ListTextBoxFormatter);
 
                 //after formatting, determine if the text is [All]
-                this.AllEnabled = this.Text == "[All]" ? true : false;
+                this.AllEnabled = this.Text == "[All]";
 
                 //if there is parsed input, raise the event to notify the hosting application that
                 //it can do some work with the value
@@ -247,7 +246,7 @@ namespace ZalsaVel.Controls
                 {
                     // Raised for [All] (count -1) as well as for accepted entries. Skipped only
                     // when the formatter accepted nothing.
-                    RaiseParseInput();
+                    RaiseParseOutput();
                 }
             }
         }
@@ -288,10 +287,10 @@ namespace ZalsaVel.Controls
         }
 
         /// <summary>
-        /// Raises the parseinput event for the hosting application when
+        /// Raises the ParseOutput event for the hosting application when
         /// the validation process runs and there is parsed input in the control text
         /// </summary>
-        private void RaiseParseInput()
+        private void RaiseParseOutput()
         {
             if(this.ParseOutput != null)
             {
